@@ -73,7 +73,7 @@ public static class Scenes
 		setting.TiltButton = Make("TiltButton", menu.SettingPanel, true);
 		setting.SteeringButton = Make("SteeringButton", menu.SettingPanel, true);
 		levels.LevelsToUnlock = List("LevelsToUnlock", 5, menu.LevelSelection, true);
-		levels.LevelsToUnlock2 = List("LevelsToUnlock2", 4, menu.LevelSelection2, true);
+		levels.LevelsToUnlock2 = List("LevelsToUnlock2", 5, menu.LevelSelection2, true);
 
 		foreach (string b in new[] { "play", "Setting", "More", "Rateus" })
 		{

@@ -145,8 +145,8 @@ public class Checkpoints : MonoBehaviour
 
 					string levelToBeUnlocked =  MenuGUI.LevelName == "GamePlay" ? "unlock" : "unlock2";
 
-					// Stores the number of the next level to unlock.
-					PlayerPrefs.SetInt(levelToBeUnlocked, 2);
+					// Stores the number of the next level to unlock, keeping a higher one already stored.
+					PlayerPrefs.SetInt(levelToBeUnlocked, Mathf.Max(PlayerPrefs.GetInt(levelToBeUnlocked), 2));
                     // Steps back to the last index so the reactivation below stays in range.
                     indexNum = indexNum - 1;
                 }
@@ -164,7 +164,7 @@ public class Checkpoints : MonoBehaviour
                     print("levelcomplete");
 					IsGameComplete = true;
 					string levelToBeUnlocked =  MenuGUI.LevelName == "GamePlay" ?  "unlock" : "unlock2" ;
-                    PlayerPrefs.SetInt( levelToBeUnlocked, 3);
+                    PlayerPrefs.SetInt( levelToBeUnlocked, Mathf.Max(PlayerPrefs.GetInt(levelToBeUnlocked), 3));
                     indexNum = indexNum - 1;
                 }
 				foreach (GameObject obj in level2) {
@@ -180,7 +180,7 @@ public class Checkpoints : MonoBehaviour
                     print("levelcomplete");
 					IsGameComplete = true;
 					string levelToBeUnlocked =  MenuGUI.LevelName == "GamePlay" ? "unlock" : "unlock2";
-                    PlayerPrefs.SetInt(levelToBeUnlocked, 4);
+                    PlayerPrefs.SetInt(levelToBeUnlocked, Mathf.Max(PlayerPrefs.GetInt(levelToBeUnlocked), 4));
                     indexNum = indexNum - 1;
                 }
 
@@ -197,7 +197,7 @@ public class Checkpoints : MonoBehaviour
                     print("levelcomplete");
 					IsGameComplete = true;
 					string levelToBeUnlocked =  MenuGUI.LevelName == "GamePlay" ? "unlock" : "unlock2";
-                    PlayerPrefs.SetInt(levelToBeUnlocked, 5);
+                    PlayerPrefs.SetInt(levelToBeUnlocked, Mathf.Max(PlayerPrefs.GetInt(levelToBeUnlocked), 5));
                     indexNum = indexNum - 1;
                 }
              
@@ -213,7 +213,8 @@ public class Checkpoints : MonoBehaviour
                 {
                     print("levelcomplete");
 					IsGameComplete = true;
-                    PlayerPrefs.SetInt("unlock", 6);
+					string levelToBeUnlocked =  MenuGUI.LevelName == "GamePlay" ? "unlock" : "unlock2";
+                    PlayerPrefs.SetInt(levelToBeUnlocked, 6);
                     indexNum = indexNum - 1;
                 }
 

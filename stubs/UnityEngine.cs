@@ -133,6 +133,14 @@ namespace UnityEngine
 		}
 	}
 
+	public static class Mathf
+	{
+		public static int Max(int a, int b)
+		{
+			return Math.Max(a, b);
+		}
+	}
+
 	public static class PlayerPrefs
 	{
 		static Dictionary<string, int> values = new Dictionary<string, int>();

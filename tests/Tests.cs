@@ -227,6 +227,12 @@ public class Jobs
 		Assert.True(Shown("level1[3]"));
 		Assert.Equal(2, PlayerPrefs.GetInt(unlock));
 		Assert.Equal(0, PlayerPrefs.GetInt(other));
+
+		// Replaying level 1 keeps a later unlock.
+		PlayerPrefs.SetInt(unlock, 4);
+		Run("load Menu", "play", "carPlay", set, level, "hit", "hit", "hit", "hit");
+		Assert.True(Checkpoints.IsGameComplete);
+		Assert.Equal(4, PlayerPrefs.GetInt(unlock));
 	}
 
 	[Fact]
